@@ -28,7 +28,7 @@ namespace TALDAVEL.Framework.Core.Services
 
         private void Timer_Tick(object sender, EventArgs e)
         {
-            License(null);
+            ListenerChange(null);
         }
 
         private void ListenerChange(object obj)
@@ -67,6 +67,7 @@ namespace TALDAVEL.Framework.Core.Services
             try
             {
                 timer.Stop();
+                ValidityVerification(context);
             }
             catch (Exception)
             {

@@ -93,7 +93,7 @@ namespace TALDAVEL.PlatformPlugin.Views.License
             fs.Close();
             string StrText = Encoding.Default.GetString(bt);
 
-            FileStream fs2 = new FileStream(Application.StartupPath + "\\jkrj.lic", FileMode.Create);
+            FileStream fs2 = new FileStream(Path.Combine(Application.StartupPath, "jkrj.lic"), FileMode.Create);
             byte[] bt2 = Encoding.Default.GetBytes(StrText);
             fs2.Write(bt, 0, bt.Length);
             fs2.Close();
@@ -127,7 +127,11 @@ namespace TALDAVEL.PlatformPlugin.Views.License
 
         public void SetAppConfig(string appKey, string appValue)
         {
-            ConfigurationManager.AppSettings.Set(appKey, appValue);
+            Configuration config = ConfigurationManager.OpenExeConfiguration(ConfigurationUserLevel.None);
+            config.AppSettings.Settings.Remove(appKey);
+            config.AppSettings.Settings.Add(appKey, appValue);
+            config.Save(ConfigurationSaveMode.Modified);
+            ConfigurationManager.RefreshSection("appSettings");
         }
 
         public string GetAppConfig(string appKey)
