@@ -10,7 +10,7 @@ namespace TALDAVEL.Tests
 {
     public class LicenceServiceTests : IDisposable
     {
-        private readonly string _windir = MessageBoxes.NewWindir();
+        private readonly string _windir = Host.NewWindir();
         private readonly string _workingFolder = Environment.CurrentDirectory;
 
         public void Dispose()
@@ -25,7 +25,7 @@ namespace TALDAVEL.Tests
             Assert.False(RunIDService2.Instance.UpdateLic());
             string licence = Path.Combine(_windir, "jkrj.lic");
             File.WriteAllText(licence, "licence");
-            MessageBoxes.Answer(() => Assert.False(RunIDService2.Instance.Verify(AuthorizeType.File, "dlgtz2021", "321", "2x", licence)));
+            Host.AnswerMessageBoxes(() => Assert.False(RunIDService2.Instance.Verify(AuthorizeType.File, "dlgtz2021", "321", "2x", licence)));
             Assert.NotNull(RunIDService2.Instance.authorizeHelper);
             Assert.False(RunIDService2.Instance.UpdateLic());
         }
@@ -33,7 +33,7 @@ namespace TALDAVEL.Tests
         [Fact]
         public void VerifyWithoutTheLicenceFileSaysSo()
         {
-            var texts = MessageBoxes.Answer(() => Assert.False(RunIDService2.Instance.Verify(AuthorizeType.File, "dlgtz2021", "321", "2x", Path.Combine(_windir, "jkrj.lic"))));
+            var texts = Host.AnswerMessageBoxes(() => Assert.False(RunIDService2.Instance.Verify(AuthorizeType.File, "dlgtz2021", "321", "2x", Path.Combine(_windir, "jkrj.lic"))));
             Assert.Equal(new[] { "未找到有效的授权文件！" }, texts);
         }
 
@@ -45,7 +45,7 @@ namespace TALDAVEL.Tests
             ListenerHelper.Instance.Changed += onChanged;
             try
             {
-                var texts = MessageBoxes.Answer(() =>
+                var texts = Host.AnswerMessageBoxes(() =>
                 {
                     ListenerHelper.Instance.License(null);
                     Assert.Equal(0, changed);

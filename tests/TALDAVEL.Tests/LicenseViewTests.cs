@@ -12,7 +12,7 @@ namespace TALDAVEL.Tests
     /// </summary>
     public class LicenseViewTests : IDisposable
     {
-        private readonly string _windir = MessageBoxes.NewWindir();
+        private readonly string _windir = Host.NewWindir();
         private readonly string _configFile = ConfigurationManager.OpenExeConfiguration(ConfigurationUserLevel.None).FilePath;
         private readonly string _config;
         private readonly string _copiedLicence = Path.Combine(Application.StartupPath, "jkrj.lic");
@@ -25,7 +25,6 @@ namespace TALDAVEL.Tests
         public void Dispose()
         {
             File.WriteAllText(_configFile, _config);
-            ConfigurationManager.RefreshSection("appSettings");
             File.Delete(_copiedLicence);
             Directory.Delete(_windir, true);
         }
@@ -59,7 +58,7 @@ namespace TALDAVEL.Tests
             {
                 Find<TextBox>(view, "txtFile").Text = licence;
 
-                var texts = MessageBoxes.Answer(() => Find<Button>(view, "btnOk").PerformClick());
+                var texts = Host.AnswerMessageBoxes(() => Find<Button>(view, "btnOk").PerformClick());
 
                 Assert.Equal(new[] { "授权文件验证失败！" }, texts);
                 Assert.True(view.Visible);
@@ -74,7 +73,7 @@ namespace TALDAVEL.Tests
         {
             using (LicenseView view = Show())
             {
-                var texts = MessageBoxes.Answer(() => Find<Button>(view, "btnOk").PerformClick());
+                var texts = Host.AnswerMessageBoxes(() => Find<Button>(view, "btnOk").PerformClick());
 
                 Assert.Single(texts);
                 Assert.Contains("请选择授权文件……", texts[0]);
@@ -94,7 +93,10 @@ namespace TALDAVEL.Tests
         [Fact]
         public void DongleLicenceIsKeptAndRefused()
         {
-            Show().SetAppConfig("LicenseType", "D");
+            using (LicenseView view = Show())
+            {
+                view.SetAppConfig("LicenseType", "D");
+            }
             // 像下次启动那样在新的应用程序域中读取配置
             AppDomain nextStart = AppDomain.CreateDomain("next start", null, AppDomain.CurrentDomain.SetupInformation);
             try
@@ -115,7 +117,7 @@ namespace TALDAVEL.Tests
                 view.DocValidity = context => validated = true;
                 Assert.True(Find<RadioButton>(view, "checkdog").Checked);
 
-                var texts = MessageBoxes.Answer(() => Find<Button>(view, "btnOk").PerformClick());
+                var texts = Host.AnswerMessageBoxes(() => Find<Button>(view, "btnOk").PerformClick());
 
                 Assert.Empty(texts);
                 Assert.False(validated);

@@ -12,11 +12,14 @@ using Xunit;
 namespace TALDAVEL.Tests
 {
     /// <summary>
-    /// Mono 下 MessageBox.Show 是模态的：由 WinForms 定时器关闭它，并记下其文本
+    /// 测试中代为宿主的部分
     /// </summary>
-    internal static class MessageBoxes
+    internal static class Host
     {
-        public static List<string> Answer(Action action)
+        /// <summary>
+        /// Mono 下 MessageBox.Show 是模态的：由 WinForms 定时器关闭它，并记下其文本
+        /// </summary>
+        public static List<string> AnswerMessageBoxes(Action action)
         {
             List<string> texts = new List<string>();
             using (Timer timer = new Timer { Interval = 100 })
