@@ -19,9 +19,9 @@ namespace TALDAVEL.Framework.Core
             IEnumerable<Extension> extensions)
         {
             IEnumerable<Dictionary<XmlNode, Extension>> propertyData =
-                (from extenstion in extensions from xmlNode in extenstion.Data select new { extenstion, xmlNode }).Where(
+                (from extension in extensions from xmlNode in extension.Data select new { extension, xmlNode }).Where(
                     e => string.Equals(e.xmlNode.Name, extensionNodeName, StringComparison.CurrentCultureIgnoreCase))
-                    .Select(e => new Dictionary<XmlNode, Extension> { { e.xmlNode, e.extenstion } });
+                    .Select(e => new Dictionary<XmlNode, Extension> { { e.xmlNode, e.extension } });
             return propertyData;
         }
 
@@ -36,10 +36,10 @@ namespace TALDAVEL.Framework.Core
 
         public static IEnumerable<Tuple<XmlNode, Extension>> GetExtensionTupleList(string extensionNodeName, IEnumerable<Extension> extensions)
         {
-            var exts = from extenstion in extensions
-                       from xmlNode in extenstion.Data
+            var exts = from extension in extensions
+                       from xmlNode in extension.Data
                        where string.Equals(xmlNode.Name, extensionNodeName, StringComparison.CurrentCultureIgnoreCase)
-                       select new Tuple<XmlNode, Extension>(xmlNode, extenstion);
+                       select new Tuple<XmlNode, Extension>(xmlNode, extension);
             return exts;
         }
 

@@ -12,22 +12,22 @@ namespace TALDAVEL.Framework.Core
         public static Tuple<string, string> ParseLocationUri(string locationUri)
         {
             string parent = string.Empty;
-            string postion = string.Empty;
+            string position = string.Empty;
             if (!string.IsNullOrWhiteSpace(locationUri))
             {
                 string[] arr = locationUri.Split(new[] { '?' });
                 if (arr.Length <= 1)
                 {
                     parent = ParseLocationParent(arr[0]);
-                    postion = string.Empty;
+                    position = string.Empty;
                 }
                 else
                 {
                     parent = ParseLocationParent(arr[0]);
-                    ParsePosition(arr[1], out postion);
+                    ParsePosition(arr[1], out position);
                 }
             }
-            return new Tuple<string, string>(parent, postion);
+            return new Tuple<string, string>(parent, position);
         }
 
         /// <summary>
